@@ -10,7 +10,7 @@ public class DataStreamEventArgs : EventArgs { public byte[] Data; }
 public delegate void TextHandler(string text);
 public delegate void DataStreamHandler(DataStreamEventArgs e);
 
-// COM serial port, raising IifcSerialPortEvents
+// COM serial port
 [ComVisible(true)]
 [ComSourceInterfaces(typeof(IifcSerialPortEvents))]
 public class ifcSerialPort : SerialPort, IifcSerialPort
@@ -20,15 +20,15 @@ public class ifcSerialPort : SerialPort, IifcSerialPort
     public event TextHandler TextReceived, Error;
     public event DataStreamHandler OnReceiving;
 
-    public ifcSerialPort() => DataReceived += (s, e) =>
+    public ifcSerialPort() => DataReceived += (s, e) => Try(() =>
     {
         var data = new byte[BytesToRead];
         Read(data, 0, data.Length);
         OnReceiving?.Invoke(new DataStreamEventArgs { Data = data });
         var text = Encoding.GetString(data);
-        log.Add("< " + text);
+        lock (log) log.Add("< " + text);
         TextReceived?.Invoke(text);
-    };
+    });
 
     public string Port => PortName;
     public bool HasError => errors.Count > 0;
@@ -41,9 +41,9 @@ public class ifcSerialPort : SerialPort, IifcSerialPort
     public bool OpenConn(string port, int baudRate) { Initialize(port, baudRate); return OpenConn(); }
     public void CloseConn() => Close();
     public bool ResetConn() { Close(); return OpenConn(); }
-    public void Send(string text) { if (Try(() => Write(text))) log.Add("> " + text); }
+    public void Send(string text) { if (Try(() => Write(text))) lock (log) log.Add("> " + text); }
     public void ClearErrors() => errors.Clear();
-    public void ShowCommLog() => log.ForEach(Console.WriteLine);
+    public void ShowCommLog() { lock (log) log.ForEach(Console.WriteLine); }
 
     bool Try(Action action)
     {
