@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace IFCPort
 {
     // Interface events for the COM serial port
-    [GuidAttribute("DA310569-9D55-49FC-ABED-F297FFFE5C37")]
+    [Guid("DA310569-9D55-49FC-ABED-F297FFFE5C37")]
     [ComVisible(true)]
     [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface IifcSerialPortEvents
@@ -21,7 +21,7 @@ namespace IFCPort
 
 
     // Interface for COM serial port
-    [GuidAttribute("3623741E-9831-4C13-BDE2-B6F791348DD5")]
+    [Guid("3623741E-9831-4C13-BDE2-B6F791348DD5")]
     [ComVisible(true)]
     [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
     public interface IifcSerialPort
