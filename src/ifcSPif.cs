@@ -5,7 +5,7 @@ namespace IFCPort
     // Interface events for the COM serial port
     [Guid("DA310569-9D55-49FC-ABED-F297FFFE5C37")]
     [ComVisible(true)]
-    [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IifcSerialPortEvents
     {
         [DispId(1)]
@@ -23,7 +23,7 @@ namespace IFCPort
     // Interface for COM serial port
     [Guid("3623741E-9831-4C13-BDE2-B6F791348DD5")]
     [ComVisible(true)]
-    [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     public interface IifcSerialPort
     {
         // Properties
