@@ -75,5 +75,5 @@ namespace IFCPort
 
         [DispId(17)]
         void Dispose();
-    };
+    }
 }
